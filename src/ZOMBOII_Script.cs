@@ -1,0 +1,143 @@
+using UnityEngine.AI;
+using UnityEngine;
+using UnityEngine.UI;
+
+/// <summary>
+/// Zombie state machine: 0 wander toward ForwardDir, 1 chase, 2 melee, 3 dead.
+/// </summary>
+public class ZOMBOII_Script : MonoBehaviour
+{
+    public Animator anim;
+    public bool AgentStop;
+    public GameObject TorsoChild;
+    public Transform TheParr;
+    public GameObject Melee;
+    public int Health = 2;
+
+    public NavMeshAgent agent;
+    public GameObject TargetObj;
+    public bool TargetAquired = false;
+    public bool IsDead = false;
+    public int State = 0;
+    public GameObject ForwardDir;
+    public float TargetDist = 100;
+
+    private void Update()
+    {
+        AgentStop = agent.isStopped;
+        if (IsDead)
+        {
+            // Detaches every child so pieces and triggers stop following the dead zombie.
+            transform.DetachChildren();
+            State = 3;
+        }
+        else if (TargetObj == null & !IsDead)
+        {
+            State = 0;
+        }
+
+        else if (TargetDist <= 1.5 & TargetAquired & !IsDead)
+        {
+            
+        }
+        else if (TargetObj != null & !IsDead)
+        {
+            
+            TargetAquired = true;
+            // TargetDist updates only in state 1, so this test uses the last chase frame's
+            // distance. It starts at 100, so a first target is always chased before any melee.
+            if (TargetDist <= 4.5 & TargetAquired)
+            {
+                transform.LookAt(TargetObj.transform.position);
+                State = 2;
+            }
+            else
+            {
+                
+                    State = 1;
+                
+            }
+
+        }
+
+        if (State == 0)         //Patrol Atte
+        {
+            anim.SetInteger("State", 0);
+            agent.isStopped = false;
+            agent.SetDestination(ForwardDir.transform.position);
+            agent.speed = 1;
+        }
+        
+        if (State == 1)         //Aggravated Dash Attack State
+        {
+            anim.SetInteger("State", 1);
+            agent.SetDestination(TargetObj.transform.position);
+            agent.speed = 3.5f;
+            TargetDist = Vector3.Distance(transform.position, TargetObj.transform.position);
+        }
+        if (State == 2)         //Aggravated Melee Attack State
+        {
+            anim.SetInteger("State", 2);
+            agent.isStopped = true;
+            
+
+           
+
+
+        }
+        if (State == 3)    // Dead State
+        {
+            anim.SetInteger("State", 3);
+            agent.isStopped = true;
+        }
+    }
+
+
+    public void OnTriggerEnter(Collider bullet)
+    {
+        if (bullet.gameObject.tag == "Bullet")
+        {
+            print("Bullet Detected");
+            Health--;
+            if (Health <= 0)
+            {
+                print("FOKIN Zombie DEAD");
+                // A killing bullet must carry NewBullet_Script, and its TheParent must hold a
+                // Cop_Script. That cop then drops this zombie as its target.
+                TheParr = bullet.GetComponent<NewBullet_Script>().TheParent;
+                TheParr.gameObject.GetComponent<Cop_Script>().Zomboiii = null;
+                TheParr.gameObject.GetComponent<Cop_Script>().State = 0;
+
+                IsDead = true;
+
+            }
+        }
+    }
+
+
+
+
+    /// <summary>
+    /// Melee is active only between MeleeStart and MeleeStop.
+    /// </summary>
+    public void MeleeStart()
+    {
+        Melee.SetActive(true);
+    }
+
+
+
+    public void MeleeStop()
+    {
+        Melee.SetActive(false);
+    }
+
+    /// <summary>
+    /// Resets the detection sphere to radius 1 so it grows again and meets the nearest new target
+    /// first.
+    /// </summary>
+    public void RedoTrig()
+    {
+        TorsoChild.GetComponent<ZOMDetection_Script>().Radio = 1;
+    }
+}

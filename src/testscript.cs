@@ -1,0 +1,32 @@
+using UnityEngine;
+
+public class testscript : MonoBehaviour
+{
+
+    // Start is called before the first frame update
+    void Start()
+    {
+        
+    }
+
+    // Update is called once per frame
+    void Update()
+    {
+        
+    }
+
+    /// <summary>
+    /// Anything but COP_Torso clears its cop's zombie target and removes this object. The hit
+    /// object or one of its parents must carry a Cop_Script.
+    /// </summary>
+    public void OnTriggerEnter(Collider bullet)
+    {
+        if (bullet.gameObject.name != "COP_Torso")
+        {
+            bullet.gameObject.GetComponentInParent<Cop_Script>().Zomboiii = null;
+            bullet.gameObject.GetComponentInParent<Cop_Script>().State = 0;
+            Destroy(gameObject);
+        }
+
+    }
+}
