@@ -118,13 +118,13 @@ public class Civilian_Script : MonoBehaviour
     {
         if (bullet.gameObject.tag == "Zbullet")
         {
-            State = 2;
+            IsDead = true;
             GetComponent<ParticleSystem>().Play();
         }
 
         if (bullet.gameObject.tag == "ZBite")
         {
-            State = 2;
+            IsDead = true;
             GetComponent<ParticleSystem>().Play();
             print("Bullet Detected");
 
@@ -159,7 +159,7 @@ public class Civilian_Script : MonoBehaviour
             }
             if (ChildTimer == 10)
             {
-                State = 0;
+                TerrorDetected = false;
                 PanicPoint.transform.parent = gameObject.transform;
             }
 
@@ -177,7 +177,8 @@ public class Civilian_Script : MonoBehaviour
     public void ZSwitch()
     {
 
-        Instantiate(ZombieSwitch, gameObject.transform);
+        // The zombie is unparented so that it stands where the civilian stood and outlives it.
+        Instantiate(ZombieSwitch, gameObject.transform).transform.parent = null;
         
         Destroy(gameObject);
     }

@@ -131,6 +131,9 @@ public class SpawnManager : MonoBehaviour
 					Instantiate(swat, SpwanPoints[Random.Range(0, SpwanPoints.Length)].position, SpwanPoints[0].rotation);
 				}
 			}
+
+			// Gives the frame back each time round, so a level with no wave does not hang the game.
+			yield return null;
 		}
 	}
 }
