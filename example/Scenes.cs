@@ -130,7 +130,9 @@ public static class Scenes
         {
             var part = Child(zombie, "Arm", x);
             part.AddComponent<ZombiePart_Script>().ZomboActual = zombie;
-            part.AddComponent<Rigidbody>().isKinematic = true;
+            var body = part.AddComponent<Rigidbody>();
+            body.isKinematic = true;
+            body.useGravity = false;
             part.AddComponent<BoxCollider>().size = new Vector3(0.2f, 0.2f, 0.6f);
         }
         return zombie;
