@@ -82,7 +82,7 @@ namespace UnityEngine
 
     public class ParticleSystem : Component
     {
-        public bool isPlaying;
+        internal bool isPlaying;
 
         public void Play() => isPlaying = true;
     }
@@ -102,9 +102,7 @@ namespace UnityEngine
 
     public class Material : Object
     {
-        public Shader shader;
-
-        public Material(Shader shader) { this.shader = shader; }
+        public Material(Shader shader) { }
     }
 
     public static class Application

@@ -22,7 +22,7 @@ namespace UnityEngine
 
         public void Set(float newX, float newY, float newZ) => this = new Vector3(newX, newY, newZ);
 
-        public float magnitude => Numerics.Length();
+        internal float magnitude => Numerics.Length();
 
         public Vector3 normalized => magnitude > 1e-5f ? this / magnitude : default;
 
@@ -37,8 +37,6 @@ namespace UnityEngine
         public static Vector3 operator *(Vector3 a, float d) => new Vector3(a.x * d, a.y * d, a.z * d);
 
         public static Vector3 operator /(Vector3 a, float d) => new Vector3(a.x / d, a.y / d, a.z / d);
-
-        public override string ToString() => $"({x:0.0}, {y:0.0}, {z:0.0})";
 
         internal N.Vector3 Numerics => new N.Vector3(x, y, z);
 
@@ -59,7 +57,7 @@ namespace UnityEngine
             return new Quaternion { q = N.Quaternion.CreateFromYawPitchRoll(MathF.Atan2(forward.x, forward.z), -MathF.Asin(forward.y / length), 0) };
         }
 
-        public static Quaternion Inverse(Quaternion rotation) => new Quaternion { q = N.Quaternion.Inverse(rotation.q) };
+        internal static Quaternion Inverse(Quaternion rotation) => new Quaternion { q = N.Quaternion.Inverse(rotation.q) };
 
         public static Quaternion operator *(Quaternion a, Quaternion b) => new Quaternion { q = a.q * b.q };
 

@@ -55,7 +55,7 @@ namespace UnityEngine
     public class Rigidbody : Component
     {
         public bool isKinematic, useGravity = true;
-        public float mass = 1;
+        internal float mass = 1;
         internal Vector3 velocity;
 
         public void MovePosition(Vector3 position) => transform.position = position;
