@@ -40,6 +40,7 @@ public class PlayerAbilites : MonoBehaviour
             // coroutine runs.
             FupTime = 30;
             usedF = true;
+            StartCoroutine(ResetUlt());
         }
 
         // Timers stop near zero, slightly negative, so the "<= 0" checks above pass again.
@@ -54,9 +55,6 @@ public class PlayerAbilites : MonoBehaviour
         if (FcooldownTimer >= 0)
         {
             FcooldownTimer -= Time.deltaTime;
-            // This starts a new ResetUlt every frame while the F cooldown runs, so several loops
-            // can subtract from FupTime at once.
-            StartCoroutine(ResetUlt());
         }
 
         // FupTime starts at its serialized value, so regen stays unchanged until it goes below
@@ -87,9 +85,7 @@ public class PlayerAbilites : MonoBehaviour
         while (usedF && FupTime > 0)
         {
             yield return new WaitForSeconds(0.1f);
-            // Subtracts one frame's deltaTime per 0.1 second wait, so this alone drains much
-            // slower than real time.
-            FupTime -= Time.deltaTime;
+            FupTime -= 0.1f;
         }
     }
 

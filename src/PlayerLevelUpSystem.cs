@@ -22,12 +22,11 @@ public class PlayerLevelUpSystem : MonoBehaviour
     {
 
         //Checking if the player has reached x enemy infected
-        if (GM.gm.score == incrementer)
+        if (GM.gm.score >= incrementer)
         {
             //increase level
             playerLevelUpSystem.level += 1;
-            // Thresholds go 20, 40, 80, 160; the score must equal one exactly, so skipping past it
-            // stops further levels.
+            // Thresholds go 20, 40, 80, 160; a score that steps past one still counts.
             incrementer += incrementer;
         }
     }

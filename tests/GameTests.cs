@@ -35,7 +35,7 @@ public class GameTests : World
     {
         Play();
         var levels = Find<PlayerLevelUpSystem>();
-        foreach (var (score, level) in new[] { (19, 4), (20, 5), (39, 5), (40, 6), (79, 6), (80, 7) })
+        foreach (var (score, level) in new[] { (19, 4), (20, 5), (39, 5), (40, 6), (79, 6), (81, 7) })
         {
             GM.gm.score = score;
             Engine.Frame();

@@ -70,7 +70,9 @@ public class PlayerTests : World
         Engine.Run(0.3f);
         Press(KeyCode.F);
         Assert.Equal(100, health.regen);
-        Engine.Run(5);
+        Engine.Run(29);
+        Assert.Equal(100, health.regen);
+        Engine.Run(1.5f);
         Assert.Equal(1, health.regen);
     }
 
