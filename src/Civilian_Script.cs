@@ -142,8 +142,8 @@ public class Civilian_Script : MonoBehaviour
     
     /// <summary>
     /// Runs once a second. At panic tick 0 PanicPoint is detached and becomes a fixed goal, and
-    /// from tick 2 it is a child again and moves with the civilian. Nothing here resets ChildTimer,
-    /// so this sequence runs once.
+    /// from tick 2 it is a child again and moves with the civilian. At tick 10 the panic ends and
+    /// ChildTimer starts again, so the next panic runs the same sequence.
     /// </summary>
     public void TimerX()
     {
@@ -161,6 +161,7 @@ public class Civilian_Script : MonoBehaviour
             {
                 TerrorDetected = false;
                 PanicPoint.transform.parent = gameObject.transform;
+                ChildTimer = -1;
             }
 
             ChildTimer++;

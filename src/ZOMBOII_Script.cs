@@ -25,6 +25,10 @@ public class ZOMBOII_Script : MonoBehaviour
     private void Update()
     {
         AgentStop = agent.isStopped;
+        if (TargetObj != null)
+        {
+            TargetDist = Vector3.Distance(transform.position, TargetObj.transform.position);
+        }
         if (IsDead)
         {
             // Detaches every child so pieces and triggers stop following the dead zombie.
@@ -44,8 +48,6 @@ public class ZOMBOII_Script : MonoBehaviour
         {
             
             TargetAquired = true;
-            // TargetDist updates only in state 1, so this test uses the last chase frame's
-            // distance. It starts at 100, so a first target is always chased before any melee.
             if (TargetDist <= 4.5 & TargetAquired)
             {
                 transform.LookAt(TargetObj.transform.position);
@@ -71,6 +73,7 @@ public class ZOMBOII_Script : MonoBehaviour
         if (State == 1)         //Aggravated Dash Attack State
         {
             anim.SetInteger("State", 1);
+            agent.isStopped = false;
             agent.SetDestination(TargetObj.transform.position);
             agent.speed = 3.5f;
             TargetDist = Vector3.Distance(transform.position, TargetObj.transform.position);
@@ -102,11 +105,15 @@ public class ZOMBOII_Script : MonoBehaviour
             if (Health <= 0)
             {
                 print("FOKIN Zombie DEAD");
-                // A killing bullet must carry NewBullet_Script, and its TheParent must hold a
-                // Cop_Script. That cop then drops this zombie as its target.
-                TheParr = bullet.GetComponent<NewBullet_Script>().TheParent;
-                TheParr.gameObject.GetComponent<Cop_Script>().Zomboiii = null;
-                TheParr.gameObject.GetComponent<Cop_Script>().State = 0;
+                // A killing bullet with NewBullet_Script names the cop that fired it, and that cop
+                // drops this zombie as its target. Any other bullet, or one whose cop is gone, kills
+                // it all the same.
+                TheParr = bullet.GetComponent<NewBullet_Script>() ? bullet.GetComponent<NewBullet_Script>().TheParent : null;
+                if (TheParr)
+                {
+                    TheParr.gameObject.GetComponent<Cop_Script>().Zomboiii = null;
+                    TheParr.gameObject.GetComponent<Cop_Script>().State = 0;
+                }
 
                 IsDead = true;
 

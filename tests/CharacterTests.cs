@@ -32,6 +32,13 @@ public class CharacterTests : World
         Assert.True(civilian.IsDead);
         Assert.True(zombie.TargetObj == null);
         Assert.False(zombie.TargetAquired);
+        var next = zombie.TargetObj = Hit("Civilian", zombie.transform.position + new Vector3(3, 0, 0));
+        Engine.Frame();
+        Assert.Equal(2, zombie.State);
+        next.transform.position += new Vector3(10, 0, 0);
+        Engine.Frame();
+        Assert.Equal(1, zombie.State);
+        Assert.False(zombie.agent.isStopped);
     }
 
     [Fact]
@@ -66,6 +73,11 @@ public class CharacterTests : World
         Assert.True(part.transform.position.y < -0.1f);
         Engine.Run(5);
         Assert.True(part == null);
+        var other = Zombie(Far + new Vector3(20, 0, 0));
+        Hit("Bullet", other.transform.position);
+        Hit("Bullet", other.transform.position);
+        Engine.Frame();
+        Assert.True(other.IsDead);
     }
 
     [Fact]
@@ -104,6 +116,9 @@ public class CharacterTests : World
         Engine.Run(2.5f);
         Assert.Equal(0, civilian.State);
         Assert.Equal(1, civilian.agent.speed);
+        Hit("Zombie", civilian.transform.position);
+        Engine.Run(11.5f);
+        Assert.Equal(0, civilian.State);
     }
 
     [Fact]
