@@ -62,9 +62,10 @@ public static class Scenes
         trap.AddComponent<TrapScript>();
         Sphere(trap, 1, true);
         var grenade = Engine.Prefab("Grenade");
+        grenade.tag = "Zbullet";
         grenade.AddComponent<GranedeScript>();
         grenade.AddComponent<Rigidbody>().useGravity = false;
-        grenade.AddComponent<BoxCollider>();
+        grenade.AddComponent<BoxCollider>().isTrigger = true;
         Set(player.AddComponent<PlayerAbilites>(), "trap", trap, "grande", grenade, "spwanLoaction", Child(player, "SpawnLocation", 0, 1.5f).transform,
             "Qcooldown", 5f, "Ecooldown", 5f, "Fcooldown", 30f);
         Set(player.AddComponent<PlayerShooting>(), "bullet", Bullet("Zbullet").AddComponent<BulletPlayer>().gameObject,

@@ -17,9 +17,10 @@ public class GranedeScript : MonoBehaviour
 	{
 		yield return new WaitForSeconds(1.75f);
 
-		// After 1.75 seconds the collider grows to 4 units per side, then the grenade is
-		// destroyed.
+		// After 1.75 seconds the collider grows to 4 units per side, and the grenade is
+		// destroyed after the next physics step, so that the blast meets what it reaches.
 		GetComponent<BoxCollider>().size = new Vector3(4, 4, 4);
+		yield return new WaitForFixedUpdate();
 
 		Destroy(gameObject);
 	}

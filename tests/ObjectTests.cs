@@ -36,6 +36,8 @@ public class ObjectTests : World
         Play();
         var grenade = Spawn<GranedeScript>(new Vector3(100, 0, 100));
         var box = grenade.GetComponent<BoxCollider>();
+        var civilian = Hit("Civilian", new Vector3(102.3f, 0, 79));
+        civilian.AddComponent<Enemy>();
         Engine.Run(1.7f);
         Assert.Equal(100, grenade.transform.position.x);
         Assert.Equal(100 - 12 * 1.7f, grenade.transform.position.z, 1);
@@ -43,6 +45,7 @@ public class ObjectTests : World
         Engine.Run(0.1f);
         Assert.Equal(4, box.size.x);
         Assert.True(grenade == null);
+        Assert.Equal(1, GM.gm.score);
     }
 
     [Fact]

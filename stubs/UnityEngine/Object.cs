@@ -199,4 +199,7 @@ namespace UnityEngine
 
         public WaitForSeconds(float seconds) { this.seconds = seconds; }
     }
+
+    // Resumes in the next frame, after its physics step.
+    public class WaitForFixedUpdate { }
 }
