@@ -40,7 +40,7 @@ public class CopTrigger_Script : MonoBehaviour
     }
 
     /// <summary>
-    /// Any zombie leaving clears the target, not only the one being tracked.
+    /// Only the tracked zombie leaving clears the target.
     /// </summary>
     public void OnTriggerExit(Collider bullet)
     {
@@ -51,7 +51,7 @@ public class CopTrigger_Script : MonoBehaviour
 
         if (bullet.gameObject.tag == "Zombie")
         {
-            if(CopActual.GetComponent<Cop_Script>().ZomboPresent == true)
+            if(CopActual.GetComponent<Cop_Script>().Zomboiii == bullet.gameObject)
             {
                 print("Zombie Dead");
                 CopActual.GetComponent<Cop_Script>().Zomboiii = null;

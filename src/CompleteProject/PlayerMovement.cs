@@ -51,13 +51,12 @@ namespace CompleteProject
             Turning();
 
             //Player shooting rifle 
-            if (Input.GetMouseButtonDown(0))
+            if (Input.GetMouseButton(0))
             {
-                // Button down and up events last one frame, so reading them in FixedUpdate can
-                // miss some and leave "Fire" stuck.
+                // The held state, not the one-frame down and up events, so no physics step misses it.
                 Playeranim.SetBool("Fire", true);
             }
-            else if (Input.GetMouseButtonUp(0))
+            else
             {
                 Playeranim.SetBool("Fire", false);
             }

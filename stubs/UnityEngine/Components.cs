@@ -13,7 +13,7 @@ namespace UnityEngine
 
         public static bool GetKeyDown(KeyCode key) => Engine.Keys.Contains(key) && !Engine.keysBefore.Contains(key);
 
-        public static bool GetMouseButtonDown(int button) => GetKeyDown(KeyCode.Mouse0 + button);
+        public static bool GetMouseButton(int button) => Held(KeyCode.Mouse0 + button);
 
         public static bool GetMouseButtonUp(int button) => !Engine.Keys.Contains(KeyCode.Mouse0 + button) && Engine.keysBefore.Contains(KeyCode.Mouse0 + button);
 
