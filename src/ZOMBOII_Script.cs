@@ -76,7 +76,6 @@ public class ZOMBOII_Script : MonoBehaviour
             agent.isStopped = false;
             agent.SetDestination(TargetObj.transform.position);
             agent.speed = 3.5f;
-            TargetDist = Vector3.Distance(transform.position, TargetObj.transform.position);
         }
         if (State == 2)         //Aggravated Melee Attack State
         {
@@ -108,7 +107,8 @@ public class ZOMBOII_Script : MonoBehaviour
                 // A killing bullet with NewBullet_Script names the cop that fired it, and that cop
                 // drops this zombie as its target. Any other bullet, or one whose cop is gone, kills
                 // it all the same.
-                TheParr = bullet.GetComponent<NewBullet_Script>() ? bullet.GetComponent<NewBullet_Script>().TheParent : null;
+                NewBullet_Script shot = bullet.GetComponent<NewBullet_Script>();
+                TheParr = shot ? shot.TheParent : null;
                 if (TheParr)
                 {
                     TheParr.gameObject.GetComponent<Cop_Script>().Zomboiii = null;
