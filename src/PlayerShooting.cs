@@ -8,19 +8,18 @@ using UnityEngine;
 public class PlayerShooting : MonoBehaviour
 {
     /// <summary>
-    /// Despite its name this holds the time of the next allowed shot; 0.25 only delays the first
-    /// one.
+    /// 0.25 only delays the first shot.
     /// </summary>
-    float timeBetweenBullets = 0.25f;//Time when the next shot is allowed
-    float timer = 0.2f;
+    float nextShotTime = 0.25f;//Time when the next shot is allowed
+    float timeBetweenBullets = 0.2f;
     // Update is called once per frame
     void Update()
     {
         //Check if the player is pressing the shoot button and it's time to fire
-        if (Input.GetButton("Fire1") && Time.time > timeBetweenBullets)
+        if (Input.GetButton("Fire1") && Time.time > nextShotTime)
         {
             //Next bullet
-            timeBetweenBullets = Time.time + timer;
+            nextShotTime = Time.time + timeBetweenBullets;
 
             //Spawn and instantiate a bullet
             Shoot();
