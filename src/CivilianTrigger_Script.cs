@@ -15,16 +15,16 @@ public class CivilianTrigger_Script : MonoBehaviour
         PlayerObj = GameObject.FindGameObjectWithTag("Player");
     }
 
-    public void OnTriggerEnter(Collider bullet)
+    public void OnTriggerEnter(Collider other)
     {
-        if(bullet.gameObject.tag == "Zombie")
+        if(other.gameObject.tag == "Zombie")
         {
             GetComponent<ParticleSystem>().Play();
             print("Zombie Detected");
             GetComponentInParent<Civilian_Script>().TerrorDetected = true;
             GetComponentInParent<Civilian_Script>().State = 1;
         }
-        if(bullet.gameObject.tag == "Player")
+        if(other.gameObject.tag == "Player")
         {
             // The player frightens civilians only from level 5 on. Zombies always do.
             if (PlayerLevelUpSystem.playerLevelUpSystem.level >= 5)

@@ -114,15 +114,15 @@ public class Civilian_Script : MonoBehaviour
         #endregion
     }
 
-    public void OnTriggerEnter(Collider bullet)
+    public void OnTriggerEnter(Collider other)
     {
-        if (bullet.gameObject.tag == "Zbullet")
+        if (other.gameObject.tag == "Zbullet")
         {
             IsDead = true;
             GetComponent<ParticleSystem>().Play();
         }
 
-        if (bullet.gameObject.tag == "ZBite")
+        if (other.gameObject.tag == "ZBite")
         {
             IsDead = true;
             GetComponent<ParticleSystem>().Play();
@@ -131,8 +131,8 @@ public class Civilian_Script : MonoBehaviour
             print("FOKIN COP DEAD");
            
             // The biting zombie drops this civilian as its target so it can acquire another.
-            bullet.GetComponentInParent<ZOMBOII_Script>().TargetObj = null;
-            bullet.GetComponentInParent<ZOMBOII_Script>().TargetAquired = false;
+            other.GetComponentInParent<ZOMBOII_Script>().TargetObj = null;
+            other.GetComponentInParent<ZOMBOII_Script>().TargetAquired = false;
            
         }
     }

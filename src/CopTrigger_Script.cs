@@ -19,21 +19,21 @@ public class CopTrigger_Script : MonoBehaviour
         
     }
 
-    public void OnTriggerEnter(Collider bullet)
+    public void OnTriggerEnter(Collider other)
     {
-        if(bullet.gameObject.tag == "Zombie")
+        if(other.gameObject.tag == "Zombie")
         {
             // Locks on to the first zombie that enters. Others are ignored until ZomboPresent is
             // cleared.
             if (CopActual.GetComponent<Cop_Script>().ZomboPresent == false)
             {
                 print("Zombie Detected");
-                CopActual.GetComponent<Cop_Script>().Zomboiii = bullet.gameObject;
+                CopActual.GetComponent<Cop_Script>().Zomboiii = other.gameObject;
                 CopActual.GetComponent<Cop_Script>().ZomboPresent = true;
             }
         }
 
-        if(bullet.gameObject.tag == "Player")
+        if(other.gameObject.tag == "Player")
         {
             CopActual.GetComponent<Cop_Script>().PlayerDetected = true;
         }
@@ -42,16 +42,16 @@ public class CopTrigger_Script : MonoBehaviour
     /// <summary>
     /// Only the tracked zombie leaving clears the target.
     /// </summary>
-    public void OnTriggerExit(Collider bullet)
+    public void OnTriggerExit(Collider other)
     {
-        if (bullet.gameObject.tag == "Player")
+        if (other.gameObject.tag == "Player")
         {
             CopActual.GetComponent<Cop_Script>().PlayerDetected = false;
         }
 
-        if (bullet.gameObject.tag == "Zombie")
+        if (other.gameObject.tag == "Zombie")
         {
-            if(CopActual.GetComponent<Cop_Script>().Zomboiii == bullet.gameObject)
+            if(CopActual.GetComponent<Cop_Script>().Zomboiii == other.gameObject)
             {
                 print("Zombie Dead");
                 CopActual.GetComponent<Cop_Script>().Zomboiii = null;

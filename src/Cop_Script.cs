@@ -120,9 +120,9 @@ public class Cop_Script : MonoBehaviour
         #endregion
     }
 
-    public void OnTriggerEnter(Collider bullet)
+    public void OnTriggerEnter(Collider other)
     {
-        if (bullet.gameObject.tag == "Zbullet")
+        if (other.gameObject.tag == "Zbullet")
         {
             GetComponent<ParticleSystem>().Play();
             print("Bullet Detected");
@@ -137,7 +137,7 @@ public class Cop_Script : MonoBehaviour
             }
         }
 
-        if (bullet.gameObject.tag == "ZBite")
+        if (other.gameObject.tag == "ZBite")
         {
             GetComponent<ParticleSystem>().Play();
             print("Bite Detected");
@@ -148,10 +148,10 @@ public class Cop_Script : MonoBehaviour
                 print("FOKIN COP DEAD");
                 // A killing bite clears the zombie's target and calls RedoTrig, which shrinks its
                 // detection sphere so it searches again from close range.
-                bullet.GetComponentInParent<ZOMBOII_Script>().TargetObj = null;
-                bullet.GetComponentInParent<ZOMBOII_Script>().TargetAquired = false;
+                other.GetComponentInParent<ZOMBOII_Script>().TargetObj = null;
+                other.GetComponentInParent<ZOMBOII_Script>().TargetAquired = false;
 
-                bullet.GetComponentInParent<ZOMBOII_Script>().RedoTrig();
+                other.GetComponentInParent<ZOMBOII_Script>().RedoTrig();
                 IsDead = true;
 
             }

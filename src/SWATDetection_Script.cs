@@ -20,17 +20,17 @@ public class SWATDetection_Script : MonoBehaviour
         
     }
 
-    public void OnTriggerEnter(Collider bullet)
+    public void OnTriggerEnter(Collider other)
     {
-        if(bullet.gameObject.tag == "Player")
+        if(other.gameObject.tag == "Player")
         {
             SWATActual.GetComponent<SWAT_Script>().PlayerDetected = true;
         }
     }
 
-    public void OnTriggerExit(Collider bullet)
+    public void OnTriggerExit(Collider other)
     {
-        if (bullet.gameObject.tag == "Player")
+        if (other.gameObject.tag == "Player")
         {
             SWATActual.GetComponent<SWAT_Script>().PlayerDetected = false;
         }

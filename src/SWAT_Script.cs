@@ -88,9 +88,9 @@ public class SWAT_Script : MonoBehaviour
         }
     }
 
-    public void OnTriggerEnter(Collider bullet)
+    public void OnTriggerEnter(Collider other)
     {
-        if (bullet.gameObject.tag == "Zbullet")
+        if (other.gameObject.tag == "Zbullet")
         {
             GetComponent<ParticleSystem>().Play();
             print("Bullet Detected");
@@ -103,7 +103,7 @@ public class SWAT_Script : MonoBehaviour
             }
         }
 
-        if (bullet.gameObject.tag == "ZBite")
+        if (other.gameObject.tag == "ZBite")
         {
             GetComponent<ParticleSystem>().Play();
             print("Bite Detected");
@@ -114,10 +114,10 @@ public class SWAT_Script : MonoBehaviour
                 print("FOKIN COP DEAD");
                 // A killing bite frees the zombie's target and shrinks its detection sphere
                 // through RedoTrig.
-                bullet.GetComponentInParent<ZOMBOII_Script>().TargetObj = null;
-                bullet.GetComponentInParent<ZOMBOII_Script>().TargetAquired = false;
+                other.GetComponentInParent<ZOMBOII_Script>().TargetObj = null;
+                other.GetComponentInParent<ZOMBOII_Script>().TargetAquired = false;
 
-                bullet.GetComponentInParent<ZOMBOII_Script>().RedoTrig();
+                other.GetComponentInParent<ZOMBOII_Script>().RedoTrig();
                 IsDead = true;
 
             }

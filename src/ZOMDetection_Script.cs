@@ -27,15 +27,15 @@ public class ZOMDetection_Script : MonoBehaviour
         SphColl.radius = Radio;
     }
 
-    public void OnTriggerEnter(Collider bullet)
+    public void OnTriggerEnter(Collider other)
     {
         // Each civilian the growing sphere reaches replaces the current target, so a farther
         // civilian can take over from a nearer one.
-        if(bullet.gameObject.tag == "Civilian")
+        if(other.gameObject.tag == "Civilian")
         {
             print("CIVI DETEC STAY");
             ZomActual.GetComponent<ZOMBOII_Script>().TargetAquired = true;
-            ZomActual.GetComponent<ZOMBOII_Script>().TargetObj = bullet.gameObject;
+            ZomActual.GetComponent<ZOMBOII_Script>().TargetObj = other.gameObject;
             ZomActual.GetComponent<ZOMBOII_Script>().State = 1;
         }
     }

@@ -19,12 +19,12 @@ public class testscript : MonoBehaviour
     /// Anything but COP_Torso clears its cop's zombie target and removes this object. The hit
     /// object or one of its parents must carry a Cop_Script.
     /// </summary>
-    public void OnTriggerEnter(Collider bullet)
+    public void OnTriggerEnter(Collider other)
     {
-        if (bullet.gameObject.name != "COP_Torso")
+        if (other.gameObject.name != "COP_Torso")
         {
-            bullet.gameObject.GetComponentInParent<Cop_Script>().Zomboiii = null;
-            bullet.gameObject.GetComponentInParent<Cop_Script>().State = 0;
+            other.gameObject.GetComponentInParent<Cop_Script>().Zomboiii = null;
+            other.gameObject.GetComponentInParent<Cop_Script>().State = 0;
             Destroy(gameObject);
         }
 
