@@ -192,7 +192,7 @@ public class Cop_Script : MonoBehaviour
             ShootPos.transform.LookAt(Zomboiii.transform);
         }
 
-        CurrBullet = Instantiate(BulletObj, new Vector3(ShootPos.transform.position.x, ShootPos.transform.position.y, ShootPos.transform.position.z), ShootPos.transform.rotation);
+        CurrBullet = Instantiate(BulletObj, ShootPos.transform.position, ShootPos.transform.rotation);
         CurrBullet.transform.parent = transform;
     }
 

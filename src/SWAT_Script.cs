@@ -157,7 +157,7 @@ public class SWAT_Script : MonoBehaviour
     public void ShootBullet()
     {
 
-        Instantiate(BulletObj, new Vector3(ShootPos.transform.position.x, ShootPos.transform.position.y, ShootPos.transform.position.z), ShootPos.transform.rotation);
+        Instantiate(BulletObj, ShootPos.transform.position, ShootPos.transform.rotation);
 
     }
 
