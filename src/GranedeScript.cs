@@ -8,7 +8,7 @@ public class GranedeScript : MonoBehaviour
 	void Start()
 	{
 		// A single push along world -Z at spawn, whatever way the grenade faces.
-		GetComponent<Rigidbody>().AddForce(-Vector3.fwd * 600);
+		GetComponent<Rigidbody>().AddForce(-Vector3.forward * 600);
 
 		StartCoroutine(DestroyNade());
 	}

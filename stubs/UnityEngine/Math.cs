@@ -18,8 +18,6 @@ namespace UnityEngine
 
         public static Vector3 forward => new Vector3(0, 0, 1);
 
-        public static Vector3 fwd => forward;
-
         public void Set(float newX, float newY, float newZ) => this = new Vector3(newX, newY, newZ);
 
         internal float magnitude => Numerics.Length();
