@@ -1,5 +1,3 @@
-// - Enemy.cs
-
 using UnityEngine;
 using UnityEngine.UI;
 

@@ -1,5 +1,3 @@
-// - GM
-
 using System.Collections;
 using UnityEngine;
 using UnityEngine.SceneManagement;
