@@ -46,8 +46,8 @@ namespace UnityEngine.PostProcessing
 
         public void Dispose()
         {
-            foreach (var cachedShader in m_Materials)
-                GraphicsUtils.Destroy(cachedShader.Value);
+            foreach (var entry in m_Materials)
+                GraphicsUtils.Destroy(entry.Value);
 
             m_Materials.Clear();
         }
